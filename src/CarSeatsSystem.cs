@@ -88,20 +88,6 @@ public class CarSeatsSystem : MonoBehaviour
 
     void Start()
     {
-        Bounds bounds = new Bounds(Vector3.zero, Vector3.zero);
-
-        // Uses the largest renderer by volume, inactive ones included, as the car body for roof
-        // height.
-        foreach (Renderer r in transform.root.GetComponentsInChildren<Renderer>(true))
-        {
-            if (GetBoundsVolume(bounds) < GetBoundsVolume(r.bounds))
-            {
-                bounds = r.bounds;
-                RecalcDistDriverSitPlaseToRoof(r.bounds);
-            }
-        }
-
-
         // Without a seat point the character is treated as hidden in the car, sitting 0.5 m below
         // the origin.
         if (_driverSeatPlace == null)
@@ -113,6 +99,19 @@ public class CarSeatsSystem : MonoBehaviour
             pointSit.transform.position -= transform.up * 0.5f;
             pointSit.transform.localEulerAngles = Vector3.zero;
             _driverSeatPlace = pointSit.transform;
+        }
+
+        Bounds bounds = new Bounds(Vector3.zero, Vector3.zero);
+
+        // Uses the largest renderer by volume, inactive ones included, as the car body for roof
+        // height.
+        foreach (Renderer r in transform.root.GetComponentsInChildren<Renderer>(true))
+        {
+            if (GetBoundsVolume(bounds) < GetBoundsVolume(r.bounds))
+            {
+                bounds = r.bounds;
+                RecalcDistDriverSitPlaseToRoof(r.bounds);
+            }
         }
 
 

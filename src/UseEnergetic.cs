@@ -90,6 +90,7 @@ public class UseEnergetic : MonoBehaviour
                     // after that the video plays straight away.
                     if (CurrentShowAllertAmount < _showAmount)
                     {
+                        CurrentShowAllertAmount++;
                         DialogWindowExpPoint.Show(XLocalization.Get("ads_get_energy_drink"),
                             delegate
                             {

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// A mission; its result reaches every listener of GTAQuestSystem.OnQuestCompleted.
+/// </summary>
+public class BaseQuest : MonoBehaviour
+{
+    public void Completed(bool success)
+    {
+        if (GTAQuestSystem.OnQuestCompleted != null) GTAQuestSystem.OnQuestCompleted(success);
+    }
+}

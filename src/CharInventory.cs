@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CharInventory : MonoBehaviour
+{
+    public int EnergyDrink;
+}
