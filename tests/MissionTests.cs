@@ -4,11 +4,12 @@ using Xunit;
 
 public class MissionTests : SceneTest
 {
-    private readonly Collider _player = Make<Collider>("Player");
+    private readonly Collider _player;
     private GameObject _ship, _fires, _savePoint;
 
     public MissionTests()
     {
+        _player = Make<Collider>("Player");
         _player.gameObject.tag = "Player";
     }
 
