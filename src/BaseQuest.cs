@@ -7,6 +7,6 @@ public class BaseQuest : MonoBehaviour
 {
     public void Completed(bool success)
     {
-        if (GTAQuestSystem.OnQuestCompleted != null) GTAQuestSystem.OnQuestCompleted(success);
+        GTAQuestSystem.OnQuestCompleted?.Invoke(success);
     }
 }
