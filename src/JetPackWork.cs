@@ -27,14 +27,12 @@ public class JetPackWork : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
+        if (worksTime) currentTime += Time.fixedDeltaTime;
         foreach (var par in particles)
         {
             if (worksTime)
             {
                 par.Play();
-                // The time is added once per particle system, so with 3 systems and workTime 3
-                // they stop after about 1 second of real time.
-                currentTime += Time.fixedDeltaTime;
                 if (currentTime > workTime) par.Stop();
             }
             else

@@ -60,6 +60,7 @@ public class UseEnergetic : MonoBehaviour
     private void Click()
     {
         if (_characterInventory == null) FindPlayer();
+        if (_characterInventory == null) return;
         if (_characterInventory.EnergyDrink > 0) 
         {
             // A drink is only spent when stamina is below max, so tapping at full stamina costs
@@ -143,6 +144,7 @@ public class UseEnergetic : MonoBehaviour
     private void Update()
     {
         if (_characterInventory == null) FindPlayer();
+        if (_characterInventory == null) return;
         
         if (_characterInventory.EnergyDrink > 0) ShowAmount();
         else 

@@ -59,13 +59,13 @@ public class CharacterTests : SceneTest
     }
 
     [Fact]
-    public void TimedJetpackStopsOnceWorkTimeIsUsedUpCountingEachSystem()
+    public void TimedJetpackStopsOnceWorkTimeIsUsedUp()
     {
         var (_, jetpack, flames) = Jetpack();
         Engine.Set(jetpack, "worksTime", true);
         Engine.Set(jetpack, "workTime", 0.09f);
 
-        Engine.Tick(2);
+        Engine.Tick(4);
         Assert.All(flames, f => Assert.True(f.isPlaying));
         Engine.Tick(1);
         Assert.DoesNotContain(flames, f => f.isPlaying);

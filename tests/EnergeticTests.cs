@@ -89,6 +89,14 @@ public class EnergeticTests : SceneTest
     }
 
     [Fact]
+    public void FramesRunWhileNoPlayerIsTagged()
+    {
+        _inventory.gameObject.tag = "Untagged";
+        Make<UseEnergetic>("OtherButton").gameObject.AddComponent<Button>();
+        Engine.Tick(1);
+    }
+
+    [Fact]
     public void IconShowsAdsOnlyWhenTapWouldPlayVideo()
     {
         Assert.True(_amountImage.gameObject.activeSelf && !_adsImage.gameObject.activeSelf);
