@@ -10,9 +10,9 @@ public class SpaceShipActivator : MonoBehaviour
         GTAQuestSystem.OnQuestCompleted += GTAQuestSystem_OnQuestCompleted;
     }
     
-    private void GTAQuestSystem_OnQuestCompleted(bool obj)
+    private void GTAQuestSystem_OnQuestCompleted(bool success)
     {
-        if (obj)
+        if (success)
         {
             // Saved before refreshing, so the ship stays visible on the next launch.
             PlayerPrefs.SetInt("SpaceShipEnabled",1);

@@ -9,9 +9,9 @@ public class SpaceShipDestroy : MonoBehaviour
         GTAQuestSystem.OnQuestCompleted += GTAQuestSystem_OnQuestCompleted;
     }
     
-    private void GTAQuestSystem_OnQuestCompleted(bool obj)
+    private void GTAQuestSystem_OnQuestCompleted(bool success)
     {
-        if (obj)
+        if (success)
         {
             // Only shows the fires; the ship's own flag is left unchanged.
             PlayerPrefs.SetInt("FireShipEnabled",1);
